@@ -1,0 +1,54 @@
+// Stand-ins for the engine's UI, scene, analytics and ads modules and for the cross-promotion ad
+// manager: the services print what they were asked.
+namespace UnityEngine.UI
+{
+    public class Text : Behaviour { public string text = ""; }
+    public class Image : Behaviour { }
+    public class Button : Behaviour { public System.Action onClick; }
+}
+
+namespace UnityEngine.SceneManagement
+{
+    public struct Scene { public string name; public int buildIndex; }
+
+    public static class SceneManager
+    {
+        public static Scene GetActiveScene() => Host.scene;
+        public static void LoadScene(string sceneName) => LoadScene(Host.build.FindIndex(s => s.name == sceneName), sceneName);
+        public static void LoadScene(int sceneBuildIndex) => LoadScene(sceneBuildIndex, "#" + sceneBuildIndex);
+
+        // Takes effect at the end of the frame.
+        static void LoadScene(int index, string scene)
+        {
+            if (index >= 0 && index < Host.build.Count)
+            {
+                Host.next = index;
+            }
+            else
+            {
+                Debug.Log("Scene " + scene + " is not in the build list");
+            }
+        }
+    }
+}
+
+namespace UnityEngine.Analytics
+{
+    public static class Analytics { public static void CustomEvent(string customEventName) => Debug.Log("Analytics.CustomEvent: " + customEventName); }
+}
+
+namespace UnityEngine.Advertisements
+{
+    public static class Advertisement
+    {
+        public static void Initialize(string gameId, bool testMode) => Debug.Log("Advertisement.Initialize: " + gameId + ", test mode " + testMode);
+        public static void Show() => Debug.Log("Advertisement.Show");
+    }
+}
+
+public class GamePromoManager : UnityEngine.MonoBehaviour
+{
+    public static GamePromoManager _GamePromoManager;
+    void Awake() => _GamePromoManager = this;
+    public void ShowPromoAdvertisement() => UnityEngine.Debug.Log("GamePromoManager: promo shown");
+}
