@@ -218,9 +218,10 @@ public static class Game
             range.gameObject.AddComponent<SS_inputExplosive>().parents = barrel.AddComponent<SS_ParentExplosive>();
             Enemy("Stickman", 4, 1.5f);
         }
+        SS_Laser gun = Add<SS_Laser>("Gun");
         if (level == 3)
         {
-            Add<SS_move>("Gun").RotationSpeed = new Vector3(0, 0, 90);
+            gun.gameObject.AddComponent<SS_move>().RotationSpeed = new Vector3(0, 0, 90);
         }
         Enemy("Enemy", level == 1 ? 5 : 0, level == 1 ? 0 : 5);
     }

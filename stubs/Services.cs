@@ -14,19 +14,19 @@ namespace UnityEngine.SceneManagement
     public static class SceneManager
     {
         public static Scene GetActiveScene() => Host.scene;
-        public static void LoadScene(string sceneName) => LoadScene(Host.build.FindIndex(s => s.name == sceneName), sceneName);
-        public static void LoadScene(int sceneBuildIndex) => LoadScene(sceneBuildIndex, "#" + sceneBuildIndex);
+        public static void LoadScene(int sceneBuildIndex) => LoadScene(Host.build[sceneBuildIndex].name);
 
         // Takes effect at the end of the frame.
-        static void LoadScene(int index, string scene)
+        public static void LoadScene(string sceneName)
         {
-            if (index >= 0 && index < Host.build.Count)
+            int index = Host.build.FindIndex(s => s.name == sceneName);
+            if (index < 0)
             {
-                Host.next = index;
+                Debug.Log("Scene " + sceneName + " is not in the build list");
             }
             else
             {
-                Debug.Log("Scene " + scene + " is not in the build list");
+                Host.next = index;
             }
         }
     }

@@ -137,11 +137,7 @@ public class Transform : Component, IEnumerable
     // Facing in the 2D plane, from the rotation about z.
     public Vector3 right => new Vector3(MathF.Cos(eulerAngles.z * MathF.PI / 180), MathF.Sin(eulerAngles.z * MathF.PI / 180));
 
-    public void SetParent(Transform value)
-    {
-        parent = value;
-        value.children.Add(this);
-    }
+    public void SetParent(Transform value) => (parent = value).children.Add(this);
 }
 
 public class Behaviour : Component
@@ -201,20 +197,17 @@ public static class Physics2D
 
 public static class RectTransformUtility
 {
-    // An orthographic camera on a 1920 x 1080 screen shows orthographicSize world units above and
-    // below its centre.
+    // An orthographic camera on a 1920 x 1080 screen shows orthographicSize units above its centre.
     public static bool ScreenPointToWorldPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector3 worldPoint)
     {
         float unit = cam.orthographicSize / 540;
         Vector3 centre = cam.transform.position;
-        worldPoint = new Vector3(centre.x + (screenPoint.x - 960) * unit, centre.y + (screenPoint.y - 540) * unit, rect.gameObject.transform.position.z);
+        worldPoint = new Vector3(centre.x + (screenPoint.x - 960) * unit, centre.y + (screenPoint.y - 540) * unit);
         return true;
     }
 }
 
-/// <summary>
-/// The host's side of the engine: the build list, the scene's objects and the frame loop.
-/// </summary>
+// The host's side of the engine: the build list, the scene's objects and the frame loop.
 public static class Host
 {
     public static readonly List<(string name, Action build)> build = new List<(string, Action)>();
@@ -272,15 +265,8 @@ public static class Host
         {
             foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
             {
-                object value = f.GetValue(c);
-                if (value is Delegate d && d.Target is Object t)
-                {
-                    f.SetValue(c, Delegate.CreateDelegate(d.GetType(), copies[t], d.Method));
-                }
-                else if (value is Object o && copies.ContainsKey(o))
-                {
-                    f.SetValue(c, copies[o]);
-                }
+                object v = f.GetValue(c);
+                f.SetValue(c, v is Delegate d && d.Target is Object t ? Delegate.CreateDelegate(d.GetType(), copies[t], d.Method) : v is Object o ? copies.GetValueOrDefault(o, o) : v);
             }
         }
         Refresh(copy);

@@ -39,7 +39,7 @@ public class iTween : MonoBehaviour
         enabled = t < 1;
     }
 
-    // Three bounces off the start, each higher than the one before, then the rise to the end.
+    // Three rising bounces off the start, then the rise to the end.
     static float EaseInBounce(float t)
     {
         float u = 1 - t, k = 7.5625f;

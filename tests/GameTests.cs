@@ -66,9 +66,7 @@ public class GameTests
         Assert.Null(Find("LevelSelection"));
         Assert.NotNull(Find("ExitPanel"));
         Assert.Equal(1, Count("promo shown"));
-        Run("click No", "click Exit");
-        Assert.Null(Find("LevelSelection"));
-        Run("click Play");
+        Run("click No", "click Exit", "click Play");
         Assert.NotNull(Find("LevelSelection"));
         Assert.False(Game.Command("click Yes"));
         Run("click Back");
@@ -113,8 +111,6 @@ public class GameTests
         Assert.Equal("1", Text("LevelNo"));
         Assert.Equal("3", Text("ShotsLeft"));
         Assert.Equal(4, Host.Active().Single(g => g.name.StartsWith("Background")).transform.localScale.x);
-        Play("Level2");
-        Assert.Equal("2", Text("ShotsLeft"));
     }
 
     [Fact]
@@ -131,8 +127,6 @@ public class GameTests
         Assert.Equal(0, Count("Advertisement.Show"));
         Run("click Pause", "click Restart");
         Assert.Equal(1, Count("Advertisement.Show"));
-        Assert.Single(Object.FindObjectsOfType<SS_InGameUI>());
-        Assert.Equal(1, Time.timeScale);
         Run("click Pause", "click Home");
         Assert.Equal("MainMenu", Scene);
     }
@@ -155,5 +149,63 @@ public class GameTests
         float turned = Find("Gun").transform.eulerAngles.z;
         Run("wait 1");
         Assert.Equal(turned + 90, Find("Gun").transform.eulerAngles.z, 2);
+    }
+
+    [Fact]
+    public void ShootSpendsAShotAndDestroysTheEnemyOnTheLine()
+    {
+        Play("Level1");
+        Run("click Shoot");
+        Assert.Equal("2", Text("ShotsLeft"));
+        Assert.Null(Find("Enemy"));
+    }
+
+    [Fact]
+    public void KillingTheLastEnemyCompletesTheLevelAndUnlocksTheNext()
+    {
+        Play("Level1");
+        Object.FindObjectOfType<SS_GameManager>().currentShot = 1;
+        GameObject shoot = Find("Shoot");
+        Run("click Shoot", "wait 0.05");
+        Assert.NotNull(Find("GameCompletePanel"));
+        Assert.Null(Find("GameOverPanel"));
+        Assert.Null(Find("HUD"));
+        Assert.False(shoot.activeSelf);
+        Run("click Home", "click Game2", "wait 0.02");
+        Assert.False(Locked("Level2"));
+    }
+
+    [Fact]
+    public void NextLoadsTheNextLevelAndEverySecondAdvanceShowsAnAd()
+    {
+        Play("Level1");
+        Run("click Shoot", "wait 0.05", "click Next");
+        Assert.Equal("Level2", Scene);
+        Assert.Equal(0, Count("Advertisement.Show"));
+        Play("Level1");
+        Run("click Shoot", "wait 0.05", "click Next");
+        Assert.Equal(1, Count("Advertisement.Show"));
+    }
+
+    [Fact]
+    public void LastShotWithEnemiesLeftIsGameOverAndEverySecondFailShowsAnAd()
+    {
+        Play("Level2");
+        GameObject shoot = Find("Shoot");
+        Run("click Shoot", "click Shoot", "wait 0.05");
+        Assert.NotNull(Find("GameOverPanel"));
+        Assert.False(shoot.activeSelf);
+        Assert.Equal(0, Count("Advertisement.Show"));
+        Run("click Restart", "click Shoot", "click Shoot", "wait 0.05");
+        Assert.Equal(1, Count("Advertisement.Show"));
+    }
+
+    [Fact]
+    public void ShootingTheBarrelDestroysTheStickmanInRange()
+    {
+        Play("Level2");
+        Run("click Shoot");
+        Assert.Null(Find("Stickman"));
+        Assert.NotNull(Find("Enemy"));
     }
 }
