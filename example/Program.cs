@@ -91,12 +91,10 @@ public static class Game
         Console.WriteLine("scene " + scene.name + " (" + scene.buildIndex + ")");
         foreach (GameObject g in Host.Active())
         {
-            Transform t = g.transform;
             Text text = g.GetComponent<Text>();
             LineRenderer line = g.GetComponent<LineRenderer>();
-            Console.WriteLine("  " + g.name + " position " + t.position + " scale " + t.localScale + " rotation " + t.eulerAngles
-                + (text != null ? " text \"" + text.text + "\"" : "")
-                + (line != null ? " line " + line.positions[0] + " " + line.positions[1] : ""));
+            Console.WriteLine($"  {g.name} position {g.transform.position} scale {g.transform.localScale} rotation {g.transform.eulerAngles}"
+                + (text != null ? $" text \"{text.text}\"" : "") + (line != null ? $" line {line.positions[0]} {line.positions[1]}" : ""));
         }
     }
 
@@ -144,6 +142,7 @@ public static class Game
         GameObject menu = Make("Menu", canvas);
         Button("Play", menu, mainMenu.PlayButton);
         Button("Exit", menu, mainMenu.ExitButton);
+        Button("Link", menu, mainMenu.OpenLinks);
         GameObject levelSelection = Make("LevelSelection", canvas);
         GameObject loading = Add<SS_Loading>("Loading", canvas).gameObject;
         levelSelection.AddComponent<SS_LevelSelection>().Loading = loading;
@@ -174,6 +173,7 @@ public static class Game
         ui.LaserCountText = Add<Text>("ShotsLeft", hud);
         Button("Shoot", hud, ui.Shoot);
         Button("Pause", hud, ui.PauseButton);
+        Button("Link", root, ui.LinkOpne);
         GameObject pause = Make("PausePanel", root);
         Button("Resume", pause, ui.ResumeButton);
         Button("Restart", pause, ui.Restart);
@@ -181,10 +181,11 @@ public static class Game
         GameObject gameOver = Add<SS_GameOver>("GameOverPanel", root).gameObject;
         Button("Restart", gameOver, ui.Restart);
         Button("Home", gameOver, ui.HomeButton);
-        GameObject complete = Add<SS_LevelComplete>("GameCompletePanel", root).gameObject;
-        Button("Next", complete, ui.NextLevel);
-        Button("Home", complete, ui.HomeButton);
-        Wire(ui, "LevelNo", levelNo, "HudUI", hud, "PauseUi", pause, "GameOverUi", gameOver, "GameCompleteUI", complete);
+        SS_LevelComplete complete = Add<SS_LevelComplete>("GameCompletePanel", root);
+        Button("Next", complete.gameObject, ui.NextLevel);
+        Button("Home", complete.gameObject, ui.HomeButton);
+        Button("Stickman2", complete.gameObject, complete.Stickman2Link);
+        Wire(ui, "LevelNo", levelNo, "HudUI", hud, "PauseUi", pause, "GameOverUi", gameOver, "GameCompleteUI", complete.gameObject);
         return root;
     }
 

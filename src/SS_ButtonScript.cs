@@ -2,8 +2,7 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// On each level button; a press raises buttonDown with the button's name as sender, and a
-/// disabled button gets no press.
+/// On each level button: a press raises buttonDown with the button's name as sender.
 /// </summary>
 public class SS_ButtonScript : MonoBehaviour
 {

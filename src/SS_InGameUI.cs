@@ -26,7 +26,7 @@ public class SS_InGameUI : MonoBehaviour
     public Image gameLickImage1, gamelinkimage2;
     public void LinkOpne()
     {
-
+        Application.OpenURL("https://play.google.com/store/apps/details?id=com.examplestudio.sequelgame");
     }
     void Awake()
     {

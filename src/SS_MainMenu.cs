@@ -39,6 +39,7 @@ public class SS_MainMenu : MonoBehaviour
     //STICKMAN 2
     public void OpenLinks()
     {
+        Application.OpenURL("https://play.google.com/store/apps/details?id=com.examplestudio.sequelgame");
     }
     void Awake()
     {

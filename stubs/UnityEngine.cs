@@ -314,8 +314,7 @@ public static class Host
         touching.Except(now).ToList().ForEach(p => Message(p.Item1.gameObject, "OnTriggerExit2D", p.Item2));
         touching = now;
 
-        List<MonoBehaviour> live = StartScripts();
-        live.Where(m => m.live && m.started).ToList().ForEach(m => m.Send("Update"));
+        StartScripts().Where(m => m.live && m.started).ToList().ForEach(m => m.Send("Update"));
         keys.Clear();
 
         foreach (GameObject g in doomed.ToList())

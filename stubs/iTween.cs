@@ -1,7 +1,8 @@
-// Small working replacement for the iTween tween library, which no registry serves: MoveFrom on y
-// with easeInBounce, the one call that src/ makes.
+// Small working replacement for the iTween tween library, which no registry serves: the one call
+// that src/ makes.
 using System;
 using System.Collections;
+using System.Linq;
 using UnityEngine;
 
 public class iTween : MonoBehaviour
@@ -11,15 +12,7 @@ public class iTween : MonoBehaviour
     Vector3 to;
     float fromY, time, elapsed;
 
-    public static Hashtable Hash(params object[] args)
-    {
-        Hashtable hash = new Hashtable();
-        for (int i = 0; i < args.Length; i += 2)
-        {
-            hash[args[i]] = args[i + 1];
-        }
-        return hash;
-    }
+    public static Hashtable Hash(params object[] args) => new Hashtable(Enumerable.Range(0, args.Length / 2).ToDictionary(i => args[i * 2], i => args[i * 2 + 1]));
 
     // Puts the target at the given y and moves it back to where it stands over the given time.
     public static void MoveFrom(GameObject target, Hashtable args)

@@ -208,4 +208,15 @@ public class GameTests
         Assert.Null(Find("Stickman"));
         Assert.NotNull(Find("Enemy"));
     }
+
+    [Theory]
+    [InlineData("SS_MainMenu", "click Link")]
+    [InlineData("Level1", "click Link")]
+    [InlineData("Level1", "click Shoot", "wait 0.05", "click Stickman2")]
+    public void LinkButtonsOpenTheStorePage(string scene, params string[] commands)
+    {
+        Play(scene);
+        Run(commands);
+        Assert.Equal(1, Count("Application.OpenURL: https://play.google.com"));
+    }
 }
