@@ -42,9 +42,10 @@ public class SS_Laser : MonoBehaviour
         {
             Destroy(hit.gameObject);
         }
-        if (hit.GetComponent<SS_ParentExplosive>() != null)
+        SS_ParentExplosive explosive = hit.GetComponent<SS_ParentExplosive>();
+        if (explosive != null)
         {
-            hit.GetComponent<SS_ParentExplosive>().Explode();
+            explosive.Explode();
         }
     }
 }

@@ -348,10 +348,14 @@ public static class Host
     {
         StartScripts();
         GameObject g = GameObject.Find(name);
-        g?.components.OfType<Button>().Where(b => b.enabled).ToList().ForEach(b => b.onClick());
+        if (g == null)
+        {
+            return false;
+        }
+        g.components.OfType<Button>().Where(b => b.enabled).ToList().ForEach(b => b.onClick());
         Message(g, "OnMouseDown");
-        return g != null;
+        return true;
     }
 
-    static void Message(GameObject g, string message, params object[] args) => g?.components.OfType<MonoBehaviour>().Where(m => m.live).ToList().ForEach(m => m.Send(message, args));
+    static void Message(GameObject g, string message, params object[] args) => Scripts(g).Where(m => m.live).ToList().ForEach(m => m.Send(message, args));
 }
