@@ -5,7 +5,7 @@ public class SS_GameOver : MonoBehaviour
 
     void OnEnable()
     {
-        GameObject.Find("Shoot").gameObject.SetActive(false);
+        GameObject.Find("Shoot").SetActive(false);
 
         //advertisement//
 

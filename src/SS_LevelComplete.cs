@@ -17,12 +17,12 @@ public class SS_LevelComplete : MonoBehaviour
         gameManager = FindObjectOfType<SS_GameManager>();
         // Marks this scene cleared under its own name; SS_LevelUnlock reads the same key, so scene
         // names must match the menu button names.
-        PlayerPrefs.SetInt((SceneManager.GetActiveScene().name), 1);
+        PlayerPrefs.SetInt(SceneManager.GetActiveScene().name, 1);
 
         Debug.Log(SceneManager.GetActiveScene().name + " morgan " + PlayerPrefs.GetInt(SceneManager.GetActiveScene().name));
 
 
-        GameObject.Find("Shoot").gameObject.SetActive(false);
+        GameObject.Find("Shoot").SetActive(false);
 
 
 

@@ -7,7 +7,7 @@ public class SS_LevelUnlock : MonoBehaviour
     void Start()
     {
         // Unlocked only when the previous button's key is 1; a missing key reads as 0.
-        if (PlayerPrefs.GetInt(PreviousLevel.gameObject.name) == 1)
+        if (PlayerPrefs.GetInt(PreviousLevel.name) == 1)
         {
 
             GetComponent<SS_ButtonScript>().enabled = true;

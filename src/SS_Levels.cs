@@ -12,14 +12,14 @@ public class SS_Levels : MonoBehaviour
     {
         foreach (Transform tr in transform)
         {
-            childs.Add(tr.gameObject.transform);
+            childs.Add(tr);
         }
 
         // Buttons are named Level1, Level2 and so on in hierarchy order.
         for (int i = 0; i < childs.Count; i++)
         {
-            childs[i].transform.name = "Level" + (i + 1);
-            childs[i].GetChild(0).GetComponent<Text>().text = childs[i].transform.name;
+            childs[i].name = "Level" + (i + 1);
+            childs[i].GetChild(0).GetComponent<Text>().text = childs[i].name;
         }
         for (int i = 1; i < childs.Count; i++)
         {

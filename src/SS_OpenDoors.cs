@@ -18,7 +18,6 @@ public class SS_OpenDoors : MonoBehaviour
 
         if (OpenDoor == true) 
         {
-            float scaled = Mathf.Lerp(1, 0, Time.deltaTime * 5);
             // Each frame closes a share of the gap to zero, so the doors shrink fast then ease
             // off, e.g. about 17% per frame at 60 fps.
             DoorDown.transform.localScale = new Vector3(1, Mathf.Lerp(DoorDown.transform.localScale.y, 0, (Time.deltaTime * 10)), 1);

@@ -13,12 +13,12 @@ public class SS_ParentExplosive : MonoBehaviour
     {
         if (Stickman != null)
         {
-            Destroy(Stickman.gameObject);
+            Destroy(Stickman);
         }
         else { Destroy(gameObject); }
         if (Barrels != null)
         {
-            Destroy(Barrels.gameObject);
+            Destroy(Barrels);
             Debug.Log("+++++++++++++++++++++++++++++");
         }
         else { Destroy(gameObject); }
