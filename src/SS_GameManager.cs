@@ -75,11 +75,11 @@ public class SS_GameManager : MonoBehaviour
         StickManCount = GameObject.FindGameObjectsWithTag("Enemy").Length;
 
 
-        GameObject go2 = Instantiate(Backgrounds[Random.Range(0, Backgrounds.Length)], transform.position + new Vector3(0, 0, 10), Quaternion.identity);
+        GameObject background = Instantiate(Backgrounds[Random.Range(0, Backgrounds.Length)], transform.position + new Vector3(0, 0, 10), Quaternion.identity);
 
         // Background grows with camera size, e.g. orthographic size 10 gives 10 / 5 + 2 = 4.
-        float scal_mulitply = Camera.main.orthographicSize / 5 + 2;
-        go2.transform.localScale = new Vector3(scal_mulitply, scal_mulitply, scal_mulitply);
+        float scaleMultiplier = Camera.main.orthographicSize / 5 + 2;
+        background.transform.localScale = new Vector3(scaleMultiplier, scaleMultiplier, scaleMultiplier);
 
     }
 

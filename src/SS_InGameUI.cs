@@ -21,7 +21,7 @@ public class SS_InGameUI : MonoBehaviour
 
     public Text LaserCountText;
 
-    int num;
+    int levelNumber;
     //link images
     public Image gameLickImage1, gamelinkimage2;
     public void LinkOpne()
@@ -66,8 +66,8 @@ public class SS_InGameUI : MonoBehaviour
         gameManager = FindObjectOfType<SS_GameManager>();
 
         //text level no
-        num = SceneManager.GetActiveScene().buildIndex - 1;
-        LevelNo.text = num.ToString();
+        levelNumber = SceneManager.GetActiveScene().buildIndex - 1;
+        LevelNo.text = levelNumber.ToString();
     }
 
     //Shoot

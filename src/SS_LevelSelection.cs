@@ -28,11 +28,11 @@ public class SS_LevelSelection : MonoBehaviour
     /// </summary>
     void buttonDown(object obj, System.EventArgs args)
     {
-        string n = obj.ToString();
-        if (n.Contains("Level"))
+        string buttonName = obj.ToString();
+        if (buttonName.Contains("Level"))
         {
-            PlayerPrefs.SetString("LevelName", n);
-            UnityEngine.Analytics.Analytics.CustomEvent(n);
+            PlayerPrefs.SetString("LevelName", buttonName);
+            UnityEngine.Analytics.Analytics.CustomEvent(buttonName);
 
             LoadLevel();
 
