@@ -189,8 +189,8 @@ public static class Physics2D
         {
             collider = Object.FindObjectsOfType<Collider2D>().Where(c => c.enabled && !c.isTrigger)
                 .Select(c => (c, x: c.transform.position.x - origin.x, y: c.transform.position.y - origin.y))
-                .Where(h => h.x * direction.x + h.y * direction.y >= 0 && MathF.Abs(h.x * direction.y - h.y * direction.x) / length <= h.c.radius)
-                .OrderBy(h => h.x * direction.x + h.y * direction.y).FirstOrDefault().c
+                .Select(h => (h.c, along: h.x * direction.x + h.y * direction.y, across: MathF.Abs(h.x * direction.y - h.y * direction.x) / length))
+                .Where(h => h.along >= 0 && h.across <= h.c.radius).OrderBy(h => h.along).FirstOrDefault().c
         };
     }
 }
